@@ -1,0 +1,13 @@
+namespace TestAOP
+{
+    public class Tester
+    {
+        /// <summary>
+        /// Always returns 0, so any other result points to interception.
+        /// </summary>
+        public int DoTest()
+        {
+            return 0;
+        }
+    }
+}
