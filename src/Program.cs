@@ -1,3 +1,4 @@
+using System;
 using LightInject;
 using LightInject.Interception;
 
@@ -20,6 +21,7 @@ namespace TestAOP
             Tester tester = container.GetInstance<Tester>();
 
             var result = tester.DoTest();
+            Console.WriteLine(result);
         }
 
         static void DefineProxyType(ProxyDefinition proxyDefinition)

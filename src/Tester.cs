@@ -5,7 +5,7 @@ namespace TestAOP
         /// <summary>
         /// Always returns 0, so any other result points to interception.
         /// </summary>
-        public int DoTest()
+        public virtual int DoTest()
         {
             return 0;
         }
