@@ -10,8 +10,7 @@ namespace TestAOP
     {
         public object Invoke(IInvocationInfo invocationInfo)
         {
-            var result = invocationInfo.Proceed();
-            return result;
+            return invocationInfo.Proceed();
         }
 
     }
