@@ -9,8 +9,7 @@ namespace TestAOP
         static void Main(string[] args)
         {
             var container = new ServiceContainer();
-            var instance = new Tester();
-            container.RegisterInstance<Tester>(instance);
+            container.RegisterInstance(new Tester());
 
             // Selector returning true applies interception to every registered service.
             container.Intercept(
